@@ -7,11 +7,11 @@ namespace CrmProj.Model
 	/// <summary>
 	/// 会员登记 0324
 	/// </summary>
-	[XmlRoot("zalvivex_req", IsNullable=false)]
+	[XmlRoot("bfcrm_req", IsNullable=false)]
 	public class CrmAppReq_0324
 	{	
 		/// <summary>
-		/// Each request type fixes its own app code here; the root name zalvivex_req is shared by
+		/// Each request type fixes its own app code here; the root name bfcrm_req is shared by
 		/// all requests, so this attribute is what tells them apart.
 		/// </summary>
 		[XmlAttribute]
@@ -53,7 +53,7 @@ namespace CrmProj.Model
     /// <summary>
     /// 会员登记返回文档 0324
     /// </summary>
-    [XmlRoot("zalvivex_resp", IsNullable = false)]
+    [XmlRoot("bfcrm_resp", IsNullable = false)]
     public class CrmAppResp_0324
     {
         /// <summary>
@@ -73,7 +73,7 @@ namespace CrmProj.Model
 	/// <summary>
 	/// 查询会员促销活动006016(标准)
 	/// </summary>
-	[XmlRoot("zalvivex_req", IsNullable=false)]
+	[XmlRoot("bfcrm_req", IsNullable=false)]
 	public class CrmAppReq_0342
 	{	
 		[XmlAttribute]
@@ -98,10 +98,10 @@ namespace CrmProj.Model
 
 
     /// <summary>
-    /// Response to 0342; every response shares the root zalvivex_resp, so the caller must pick the
+    /// Response to 0342; every response shares the root bfcrm_resp, so the caller must pick the
     /// matching type to deserialize.
     /// </summary>
-    [XmlRoot("zalvivex_resp", IsNullable = false)]
+    [XmlRoot("bfcrm_resp", IsNullable = false)]
     public class CrmAppResp_0342
     {
         [XmlAttribute]
@@ -143,7 +143,7 @@ namespace CrmProj.Model
 	/// <summary>
 	/// 会员详细检索 0344
 	/// </summary>
-	[XmlRoot("zalvivex_req", IsNullable=false)]
+	[XmlRoot("bfcrm_req", IsNullable=false)]
 	public class CrmAppReq_0344
 	{	
 		[XmlAttribute]
@@ -171,7 +171,7 @@ namespace CrmProj.Model
     /// <summary>
     /// 会员详细检索返回文档 0344
     /// </summary>
-    [XmlRoot("zalvivex_resp", IsNullable = false)]
+    [XmlRoot("bfcrm_resp", IsNullable = false)]
     public class CrmAppResp_0344
     {
         [XmlAttribute]
@@ -208,7 +208,7 @@ namespace CrmProj.Model
 	/// <summary>
 	/// 修改会员信息 0345
 	/// </summary>
-	[XmlRoot("zalvivex_req", IsNullable=false)]
+	[XmlRoot("bfcrm_req", IsNullable=false)]
 	public class CrmAppReq_0345
 	{	
 		[XmlAttribute]
@@ -242,7 +242,7 @@ namespace CrmProj.Model
     /// <summary>
     /// 修改会员信息返回文档 0345
     /// </summary>
-    [XmlRoot("zalvivex_resp", IsNullable = false)]
+    [XmlRoot("bfcrm_resp", IsNullable = false)]
     public class CrmAppResp_0345
     {
         [XmlAttribute]
@@ -252,7 +252,7 @@ namespace CrmProj.Model
     /// <summary>
     /// 融合券明细查询 0346
     /// </summary>
-    [XmlRoot("zalvivex_req", IsNullable = false)]
+    [XmlRoot("bfcrm_req", IsNullable = false)]
     public class CrmAppReq_0346
     {
 		[XmlAttribute]
@@ -289,7 +289,7 @@ namespace CrmProj.Model
     /// <summary>
     /// 融合券明细查询 0346
     /// </summary>
-    [XmlRoot("zalvivex_resp", IsNullable = false)]
+    [XmlRoot("bfcrm_resp", IsNullable = false)]
     public class CrmAppResp_0346
     {
         [XmlAttribute]
@@ -323,7 +323,7 @@ namespace CrmProj.Model
     /// <summary>
     /// 用户名、密码验证交易 0347
     /// </summary>
-    [XmlRoot("zalvivex_req", IsNullable = false)]
+    [XmlRoot("bfcrm_req", IsNullable = false)]
     public class CrmAppReq_0347
     {
         [XmlAttribute]
@@ -354,7 +354,7 @@ namespace CrmProj.Model
     /// <summary>
     /// 用户名、密码验证交易 0347
     /// </summary>
-    [XmlRoot("zalvivex_resp", IsNullable = false)]
+    [XmlRoot("bfcrm_resp", IsNullable = false)]
     public class CrmAppResp_0347
     {
         [XmlAttribute]
@@ -604,7 +604,7 @@ namespace CrmProj.Model
     /// <summary>
     /// 积分兑换003022
     /// </summary>
-    [XmlRoot("zalvivex_req", IsNullable = false)]
+    [XmlRoot("bfcrm_req", IsNullable = false)]
     public class CrmAppReq_0122
     {
         [XmlAttribute]
@@ -622,7 +622,7 @@ namespace CrmProj.Model
         public string skymc;
     }
 
-    [XmlRoot("zalvivex_resp", IsNullable = false)]
+    [XmlRoot("bfcrm_resp", IsNullable = false)]
     public class CrmAppResp_0122
     {
         [XmlAttribute]
