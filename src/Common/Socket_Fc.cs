@@ -235,9 +235,11 @@ namespace CrmProj.Common
                 {
                     return false;
                 }
+                return true;
             }
-            // Only a header that passes IsReceived leads to reading the body and the trailer.
-            return true;
+            // Only a header that passes IsReceived leads to reading the body and the trailer; a
+            // closed connection or a wrong tag is a failed receive.
+            return false;
         }
         /// <summary>
         /// 返回全部收到的信息
