@@ -145,7 +145,9 @@ namespace CrmProj.Stubs
                     Text(r, "current_tiem", Now());
                     break;
                 case "0101":
-                    Card(Member(V(q, "track_data")), Add(r, "oMember"));
+                    m = Member(V(q, "track_data"));
+                    Texts(Add(r, "oMember", "id", m.GetAttribute("id")), m, "code", "code", "name", "name", "type_code", "type_code", "type_name", "type_name",
+                        "date_valid", "date_valid", "cent_ljjf", "total_cent", "czkye", "balance", "sr", "birthday", "xb", "sex_type");
                     break;
                 case "0103":
                     m = Member(Pick(V(q, "member_id"), V(q, "member_code")));
@@ -445,13 +447,6 @@ namespace CrmProj.Stubs
                 }
             }
             throw new Exception("会员不存在");
-        }
-
-        private void Card(XmlElement m, XmlElement member)
-        {
-            member.SetAttribute("id", m.GetAttribute("id"));
-            Texts(member, m, "code", "code", "name", "name", "type_code", "type_code", "type_name", "type_name", "date_valid", "date_valid",
-                "cent_ljjf", "total_cent", "czkye", "balance", "sr", "birthday", "xb", "sex_type");
         }
 
         private static void Balance(XmlElement m, XmlElement balance)
