@@ -783,8 +783,7 @@ namespace CrmProj.BLL
             sXML.Append("</bfcrm_req>");
         
             // No empty-reply check follows. An empty string reaches LoadXml, which throws
-            // XmlException to the caller. rMsg holds only what RecCrmStr reported, because the
-            // reply's error text is not read here.
+            // XmlException to the caller. A failed reply's error text is handed back in rMsg.
             string sRespMsg = CrmOpUtil.RecCrmStr(sXML.ToString(), out rMsg);
 
             XmlNodeReader xmlReader = null;
@@ -812,6 +811,7 @@ namespace CrmProj.BLL
                         }
                         else
                         {
+                            rMsg = node.ChildNodes[1].InnerText;//错误信息
                             Socket_Fc socket = new Socket_Fc();
                         }
                     }
@@ -1764,8 +1764,8 @@ namespace CrmProj.BLL
             // Sends app 0342 for member hyid and the given company, rather than the configured
             // one. It keeps the first child's valid_cent, year_cent, stage_cent and total_cent
             // attributes as unparsed strings. Returns null whenever RecCrmStr reports any message,
-            // and for an empty, unsuccessful or childless reply. rMsg is never taken from the
-            // reply itself.
+            // and for an empty, unsuccessful or childless reply. An unsuccessful reply's error
+            // text is handed back in rMsg.
             StringBuilder stbXml = new StringBuilder();
             CrmBalance crmBalance = null;
             stbXml.Append("<?xml version=\"1.0\" encoding=\"GBK\"?>");
@@ -1821,6 +1821,7 @@ namespace CrmProj.BLL
                         }
                         else
                         {
+                            rMsg = node.ChildNodes[1].InnerText;//错误信息
                             if (!string.IsNullOrEmpty(rMsg))
                                 return null;
                         }

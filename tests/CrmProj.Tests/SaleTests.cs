@@ -203,6 +203,15 @@ namespace CrmProj.Tests
         }
 
         [Fact]
+        public void RefusalOfBalanceAndGiftReachesRMsg()
+        {
+            Assert.Null(Util().GetCrmBalance("77777", "01", out rMsg));
+            Assert.Equal("会员不存在: 77777", rMsg);
+            Assert.False(new GiftUtil(config).Gift("55555", "12", out rMsg));
+            Assert.Equal("会员不存在: 55555", rMsg);
+        }
+
+        [Fact]
         public void RebateRecordsBetweenTwoDates()
         {
             CrmAppReq_0346 req = new CrmAppReq_0346();
