@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 using System.Xml;
 using System.IO;
+using System.Security;
 using CrmProj.Model;
 using CrmProj.Common;
 
@@ -179,7 +180,7 @@ namespace CrmProj.BLL
             this.tp_xml.Append("<bfcrm_req app=\"0343\">");
             // location_code comes from CrmOpUtil.qzjConfig, which is the configuration of the most
             // recently constructed CrmAppUtil.
-            this.tp_xml.Append("<cond vip_id=\"" + vip_id + "\" location_code=\"" + CrmOpUtil.qzjConfig.CRM_LOCALTION_CODE + "\"/>");
+            this.tp_xml.Append("<cond vip_id=\"" + SecurityElement.Escape(vip_id) + "\" location_code=\"" + SecurityElement.Escape(CrmOpUtil.qzjConfig.CRM_LOCALTION_CODE) + "\"/>");
             this.tp_xml.Append("</bfcrm_req>");      
             int i = 0;
             string sRespMsg = CrmOpUtil.RecCrmStr(this.tp_xml.ToString(), out rMsg);
@@ -271,11 +272,11 @@ namespace CrmProj.BLL
             this.tp_xml.Append("<bfcrm_req app=\"0000\">");
             // An empty configuration value still produces the element, just with no text, for
             // example <store></store>.
-            this.tp_xml.Append("<company>" + CrmOpUtil.qzjConfig.CRMSHDM + "</company>");
-            this.tp_xml.Append("<store>" + CrmOpUtil.qzjConfig.CRMMDDM + "</store>");
-            this.tp_xml.Append("<machine>" + CrmOpUtil.qzjConfig.CRMPOSNO + "</machine>");
-            this.tp_xml.Append("<bfcrm_user>" + CrmOpUtil.qzjConfig.CRM_BFCRM_USER + "</bfcrm_user>");
-            this.tp_xml.Append("<password>" + CrmOpUtil.qzjConfig.CRM_PASSWORD + "</password>");
+            this.tp_xml.Append("<company>" + SecurityElement.Escape(CrmOpUtil.qzjConfig.CRMSHDM) + "</company>");
+            this.tp_xml.Append("<store>" + SecurityElement.Escape(CrmOpUtil.qzjConfig.CRMMDDM) + "</store>");
+            this.tp_xml.Append("<machine>" + SecurityElement.Escape(CrmOpUtil.qzjConfig.CRMPOSNO) + "</machine>");
+            this.tp_xml.Append("<bfcrm_user>" + SecurityElement.Escape(CrmOpUtil.qzjConfig.CRM_BFCRM_USER) + "</bfcrm_user>");
+            this.tp_xml.Append("<password>" + SecurityElement.Escape(CrmOpUtil.qzjConfig.CRM_PASSWORD) + "</password>");
             this.tp_xml.Append("<system></system>");
             this.tp_xml.Append("</bfcrm_req>");
     
@@ -779,12 +780,16 @@ namespace CrmProj.BLL
             StringBuilder sXML = new StringBuilder();
             sXML.Append("<?xml version=\"1.0\" encoding=\"GBK\"?>");
             sXML.Append("<bfcrm_req app=\"0323\">");
-            sXML.Append("<cond vip_id=\"" + crmHyid + "\" gift_cent=\"" + jf + "\" location_code=\"" + CrmOpUtil.qzjConfig.CRM_LOCALTION_CODE + "\" bz=\"" + bz + "\"/>");
+            sXML.Append("<cond vip_id=\"" + SecurityElement.Escape(crmHyid) + "\" gift_cent=\"" + SecurityElement.Escape(jf) + "\" location_code=\"" + SecurityElement.Escape(CrmOpUtil.qzjConfig.CRM_LOCALTION_CODE) + "\" bz=\"" + SecurityElement.Escape(bz) + "\"/>");
             sXML.Append("</bfcrm_req>");
         
-            // No empty-reply check follows. An empty string reaches LoadXml, which throws
-            // XmlException to the caller. A failed reply's error text is handed back in rMsg.
+            // An empty reply gives false, with rMsg from RecCrmStr. A failed reply's error text is
+            // handed back in rMsg.
             string sRespMsg = CrmOpUtil.RecCrmStr(sXML.ToString(), out rMsg);
+            if (sRespMsg == "")
+            {
+                return bFind;
+            }
 
             XmlNodeReader xmlReader = null;
             try
@@ -1772,7 +1777,7 @@ namespace CrmProj.BLL
             stbXml.Append("<bfcrm_req app=\"0342\">");
             // The company attribute takes the compay argument as given, while the other hand-built
             // requests read their codes from the static configuration.
-            stbXml.Append("<cond vip_id=\"" + hyid + "\" company=\"" + compay + "\"/>");
+            stbXml.Append("<cond vip_id=\"" + SecurityElement.Escape(hyid) + "\" company=\"" + SecurityElement.Escape(compay) + "\"/>");
             stbXml.Append("</bfcrm_req>");
 
             string sRespMsg = CrmOpUtil.RecCrmStr(stbXml.ToString(), out rMsg);

@@ -102,6 +102,12 @@ namespace CrmProj.Common
             }
             catch (Exception)
             {
+                // Shutdown throws on a socket that never connected or was reset; Close still
+                // releases it.
+                if (socket != null)
+                {
+                    socket.Close();
+                }
                 return false;
             }
         }

@@ -187,19 +187,27 @@ namespace CrmProj.Tests
             {
             }
 
-            public bool Gift(string vip, string jf, out string rMsg)
+            public bool Gift(string vip, string jf, string bz, out string rMsg)
             {
-                return GetCrmApp0323(vip, jf, "生日赠分", out rMsg);
+                return GetCrmApp0323(vip, jf, bz, out rMsg);
             }
         }
 
         [Fact]
         public void GiftPointsFromSubclass()
         {
-            Assert.True(new GiftUtil(config).Gift("10002", "30", out rMsg));
+            Assert.True(new GiftUtil(config).Gift("10002", "30", "生日赠分", out rMsg));
             CrmAppResp_0304 changes = Changes("10002");
             Assert.Equal("80", changes.oBalance.valid_cent);
             Assert.Equal("生日赠分", Assert.Single(changes.oItemList).type_name);
+
+            // A remark typed by staff reaches the server as written.
+            Assert.True(new GiftUtil(config).Gift("10002", "5", "店长\"补\"<赠>&", out rMsg));
+            Assert.Equal("店长\"补\"<赠>&", Changes("10002").oItemList[1].type_name);
+
+            server.Stop();
+            Assert.False(new GiftUtil(config).Gift("10002", "30", "生日赠分", out rMsg));
+            Assert.Equal(Socket_Fc.Error_Connect, rMsg);
         }
 
         [Fact]
@@ -207,7 +215,7 @@ namespace CrmProj.Tests
         {
             Assert.Null(Util().GetCrmBalance("77777", "01", out rMsg));
             Assert.Equal("会员不存在: 77777", rMsg);
-            Assert.False(new GiftUtil(config).Gift("55555", "12", out rMsg));
+            Assert.False(new GiftUtil(config).Gift("55555", "12", "生日赠分", out rMsg));
             Assert.Equal("会员不存在: 55555", rMsg);
         }
 
