@@ -118,28 +118,22 @@ namespace CrmProj.Common
         /// <returns></returns>
         public bool Socket_Send(string SendConnect)
         {
-            string strSendXml;
             try
             {
-                strSendXml = "";
-
-                string str1;
                 // Counted in bytes of Encoding.Default, not in characters, matching the byte
                 // counts Receive uses for the reply.
-                str1 = System.Text.Encoding.Default.GetBytes(SendConnect).Length.ToString();
+                string strXmlSize = System.Text.Encoding.Default.GetBytes(SendConnect).Length.ToString();
                 // Frame: "BFCRMXML", then "08" for the 8-character trailer, the payload byte
                 // length padded to 8 digits, the payload, then the trailer. A 120-byte payload
                 // gives the header "BFCRMXML0800000120".
-                strSendXml = strSendXml + "BFCRMXML08" + str1.PadLeft(8, Convert.ToChar("0")).ToString() + SendConnect + "12345678";
+                string strSendXml = "BFCRMXML08" + strXmlSize.PadLeft(8, '0') + SendConnect + "12345678";
                 // An empty payload returns false without sending. A null one throws in GetBytes
                 // above and also returns false.
                 if (SendConnect == "")
                 {
                     return false;
                 }
-                int size = System.Text.Encoding.Default.GetBytes(strSendXml).Length;
-                byte[] sent_data = new byte[size];
-                sent_data = System.Text.Encoding.Default.GetBytes(strSendXml);
+                byte[] sent_data = System.Text.Encoding.Default.GetBytes(strSendXml);
                 socket.Send(sent_data, sent_data.Length, SocketFlags.None);
                 return true;
             }
@@ -185,7 +179,6 @@ namespace CrmProj.Common
             byte[] Bytes = new byte[target_size];
             Int32 Received_Length = 0;
             Int32 Received_All_Length = 0;
-            String result = "";
             Int32 i = 0;
             Int32 Receidx = 0;
             while (Received_All_Length < target_size)
@@ -218,8 +211,7 @@ namespace CrmProj.Common
                     throw (ex);
                 }
             }
-            result = System.Text.Encoding.Default.GetString(received_data, 0, target_size);
-            return result;
+            return System.Text.Encoding.Default.GetString(received_data, 0, target_size);
         }
         /// <summary>
         /// 接收数据
