@@ -817,7 +817,6 @@ namespace CrmProj.BLL
                         else
                         {
                             rMsg = node.ChildNodes[1].InnerText;//错误信息
-                            Socket_Fc socket = new Socket_Fc();
                         }
                     }
                 }
