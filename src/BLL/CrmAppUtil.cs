@@ -142,10 +142,6 @@ namespace CrmProj.BLL
                 }
                 return t;
             }
-            catch (System.Exception e)
-            {
-                throw e;
-            }
             finally
             {
                 if (xmlReader != null)
@@ -182,7 +178,6 @@ namespace CrmProj.BLL
             // recently constructed CrmAppUtil.
             this.tp_xml.Append("<cond vip_id=\"" + SecurityElement.Escape(vip_id) + "\" location_code=\"" + SecurityElement.Escape(CrmOpUtil.qzjConfig.CRM_LOCALTION_CODE) + "\"/>");
             this.tp_xml.Append("</bfcrm_req>");      
-            int i = 0;
             string sRespMsg = CrmOpUtil.RecCrmStr(this.tp_xml.ToString(), out rMsg);
             if (sRespMsg == "")
             {
@@ -204,15 +199,14 @@ namespace CrmProj.BLL
                     {
                         if (node.Attributes[0].Value == "Y")
                         {
-                            XmlNode CurNode = null;
                             // Every child node counts as a voucher. Each one needs voucher_id,
                             // voucher_name, valid_date and balance attributes, or reading Value
                             // throws NullReferenceException and the vouchers read so far are lost.
-                            for (i = 0; i < node.ChildNodes.Count; i++)
+                            for (int i = 0; i < node.ChildNodes.Count; i++)
                             {
                                 Crm_Voucher vouCur = new Crm_Voucher();
 
-                                CurNode = node.ChildNodes[i];
+                                XmlNode CurNode = node.ChildNodes[i];
                                 // int.Parse throws on a value outside Int32, such as "2147483648",
                                 // and on a decimal form such as "12.0".
                                 vouCur.Voucher_id = int.Parse(CurNode.Attributes["voucher_id"].Value);
