@@ -34,7 +34,7 @@ namespace CrmProj.Common
         /// <returns></returns>
         public static string RecCrmStr(string sendstr, out string rMsg)
         {
-            string strXmlData1 = "";
+            string strXmlData = "";
             rMsg = "";
 
             Socket_Fc sockClient = new Socket_Fc();
@@ -47,7 +47,7 @@ namespace CrmProj.Common
                     if (sockClient.Socket_Receive())
                     {
                         sockClient.Socket_Close();
-                        strXmlData1 = sockClient.Get_Receive_Xml();
+                        strXmlData = sockClient.Get_Receive_Xml();
                     }
                     else
                     {
@@ -67,11 +67,10 @@ namespace CrmProj.Common
             // Runs on every path. After the close in the success branch the socket is already
             // null, so this call just returns false.
             sockClient.Socket_Close();
-            sockClient = null;
 
             // Empty string when connect, send or receive fails, with rMsg holding one of the
             // Socket_Fc error texts.
-            return strXmlData1;
+            return strXmlData;
         }
 
     }
