@@ -21,9 +21,6 @@ namespace CrmProj.Model
 
         public class item
         {
-            /// <summary>
-            /// In this class each comment follows the field it describes rather than preceding it.
-            /// </summary>
             [XmlAttribute]
             public string bill_id;
             //交易单号

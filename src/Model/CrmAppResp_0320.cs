@@ -16,8 +16,7 @@ namespace CrmProj.Model
 
         /// <summary>
         /// Every detail is an attribute of one vip_info element. All are kept as text, so birthday
-        /// is not parsed as a date and phone numbers keep their leading zeros. Several fields have
-        /// their comment below them instead of above.
+        /// is not parsed as a date and phone numbers keep their leading zeros.
         /// </summary>
         public class vip_info
         {
